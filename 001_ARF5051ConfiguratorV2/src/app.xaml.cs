@@ -1,0 +1,15 @@
+using System.Windows;
+
+namespace VallaZa
+{
+	public partial class App : Application
+	{
+#region ------------------------------------- INITIALIZATION -----------------------------------------
+
+
+		public App()
+		{
+		}
+		#endregion
+	}
+}
