@@ -310,7 +310,7 @@ namespace VallaZa
 
             switch (ChanelType)
             {
-                case CynoMex.enumAnaType.Current:
+                case CynoMex.enumAnaType.CURRENT4_20_mA:
                     DescriptionContainer.Children.Add(new TextBlock
                     {
                         Text = "mA",
@@ -321,7 +321,7 @@ namespace VallaZa
                     });
                     ToolTipBox.Children.Add(new TextBlock { Text = "Chanel Type : Current" });
                     break;
-                case CynoMex.enumAnaType.Voltage:
+                case CynoMex.enumAnaType.VOLTAGE0_10_V:
                     DescriptionContainer.Children.Add(new TextBlock
                     {
                         Text = "V",

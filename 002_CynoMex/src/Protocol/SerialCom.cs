@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Text;
@@ -12,6 +13,7 @@ namespace CynoMex {
     const int readByteTimeoutMs = 10;
     const int pollMs = 1;
     SerialPort _port;
+    Queue<byte> _received = new Queue<byte>();   // bytes read from the port and not yet handed on
 
     public SerialCom(string portName, uint baudrate) {
       _port = new SerialPort(portName, (int)baudrate, Parity.None, 8, StopBits.One);
@@ -32,6 +34,7 @@ namespace CynoMex {
     public bool IsOpen() { return _port.IsOpen; }
 
     public void CleanBuffers() {
+      _received.Clear();
       _port.DiscardInBuffer();
       _port.DiscardOutBuffer();
     }
@@ -56,22 +59,37 @@ namespace CynoMex {
     /// Reads one byte, -1 if nothing came
     /// </summary>
     public int ReadByte() {
-      try { return _port.ReadByte(); } catch(TimeoutException) { return -1; }
+      if(_received.Count == 0) {
+        try { _received.Enqueue((byte)_port.ReadByte()); } catch(TimeoutException) { return -1; }
+        ReadAvailable();
+      }
+      return _received.Dequeue();
     }
 
     /// <summary>
     /// Returns what arrived within the time (sooner once a line has ended), "" if nothing
     /// </summary>
     public string ReadStringTimeout(int ms) {
-      StringBuilder res = new StringBuilder();
+      List<byte> res = new List<byte>();
       DateTime end = DateTime.Now.AddMilliseconds(ms);
       while(DateTime.Now < end) {
-        if(_port.BytesToRead > 0) {
-          res.Append(_port.ReadExisting());
-          if(res.Length > 0 && res[res.Length - 1] == '\n') break;
+        ReadAvailable();
+        if(_received.Count > 0) {
+          res.AddRange(_received);
+          _received.Clear();
+          if(res[res.Count - 1] == (byte)'\n') break;
         } else SleepMs(pollMs);
       }
-      return res.ToString();
+      return _port.Encoding.GetString(res.ToArray());
+    }
+
+    // reads at once all that the port holds (one read a byte is slow)
+    void ReadAvailable() {
+      int count = _port.BytesToRead;
+      if(count <= 0) return;
+      byte[] buffer = new byte[count];
+      count = _port.Read(buffer, 0, count);
+      for(int i = 0; i < count; i++) _received.Enqueue(buffer[i]);
     }
 
     public static void SleepMs(int ms) { Thread.Sleep(ms); }

@@ -19,8 +19,8 @@ namespace CynoMex
 
     public enum enumAnaType
     {
-        CURRENT,
-        VOLTAGE
+        CURRENT4_20_mA,
+        VOLTAGE0_10_V
     }
 
     public enum enumEdgeType

@@ -22,11 +22,11 @@ namespace CynoMex
         /******************************************** TAB **********************************************/
 
         //Type for analog input 0-1. ENUM_ANA_TYPE
-        private enumAnaType [] _TYPE_AI = new enumAnaType [] { enumAnaType.VOLTAGE, enumAnaType.VOLTAGE };
+        private enumAnaType [] _TYPE_AI = new enumAnaType [] { enumAnaType.VOLTAGE0_10_V, enumAnaType.VOLTAGE0_10_V };
         public enumAnaType [] TYPE_AI { get { return _TYPE_AI; } }
 
         //Type for analog ouput 0-1. ENUM_ANA_TYPE
-        private enumAnaType [] _TYPE_AO = new enumAnaType [] { enumAnaType.VOLTAGE, enumAnaType.VOLTAGE };
+        private enumAnaType [] _TYPE_AO = new enumAnaType [] { enumAnaType.VOLTAGE0_10_V, enumAnaType.VOLTAGE0_10_V };
         public enumAnaType [] TYPE_AO { get { return _TYPE_AO; } }
 
         //Inversion for analog input 0-1.
