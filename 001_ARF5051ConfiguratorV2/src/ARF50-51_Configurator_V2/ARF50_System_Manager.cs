@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
-using VallaZa.Components_Interface;
 
 using CynoMex;
 

@@ -95,7 +95,7 @@ namespace VallaZa
             aBinding.Source = _System_Manager;
             aBinding.Mode = BindingMode.OneWay;
             aBinding.Converter = new VisibilityInvertedConverter();
-            Mask_Master.SetBinding(Window_RF_Settings.VisibilityProperty, aBinding);
+            Mask_Master.SetBinding(Grid.VisibilityProperty, aBinding);
         }
 
         /// <summary>

@@ -63,6 +63,8 @@ namespace VallaZa {
         RF_SLAVE = 4,
         
         IO_EXPANSION = 5,
+        
+        UNKNOWN = 6,
     }
     
     public enum Actualization_State { 

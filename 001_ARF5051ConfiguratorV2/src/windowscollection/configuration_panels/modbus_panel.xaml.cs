@@ -5,7 +5,7 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using ControlPersoLibrary;
 
-using VALTATRO50Library;
+using CynoMex;
 using System.Windows.Media.Effects;
 using System.Windows.Interop;
 
@@ -16,12 +16,12 @@ namespace VallaZa
 	/// </summary>
 	public partial class Modbus_Panel : System.Windows.Controls.UserControl
 	{
-		VALTATRO50Config_modbusParameters _Config_ModbusParameters;
+		ARF50Config_modbusParameters _Config_ModbusParameters;
 
 		string[] _Baudrate_Value = new string[] {"1200", "2400","4800","9600","19200","38400","57600","115200","230400","460800","921600"};
 		bool Modification_Catcher;
 
-		public Modbus_Panel(VALTATRO50Config_modbusParameters Config_ModbusParameters)
+		public Modbus_Panel(ARF50Config_modbusParameters Config_ModbusParameters)
 		{
 			// Required to initialize variables
 			InitializeComponent();

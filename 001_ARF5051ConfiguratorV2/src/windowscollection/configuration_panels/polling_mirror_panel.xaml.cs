@@ -4,7 +4,7 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using ControlPersoLibrary;
 
-using VALTATRO50Library;
+using CynoMex;
 using System.Windows.Media.Effects;
 using System.Windows.Interop;
 
@@ -15,9 +15,9 @@ namespace VallaZa
 	/// </summary>
 	public partial class Polling_Mirror_Panel : System.Windows.Controls.UserControl
 	{
-		VALTATRO50Config_pollingMirrorParameters _Config_PollingMirrorParameters;
+		ARF50Config_pollingMirrorParameters _Config_PollingMirrorParameters;
 
-		public Polling_Mirror_Panel(VALTATRO50Config_pollingMirrorParameters Config_PollingMirrorParameters)
+		public Polling_Mirror_Panel(ARF50Config_pollingMirrorParameters Config_PollingMirrorParameters)
 		{
 			// Required to initialize variables
 			InitializeComponent();

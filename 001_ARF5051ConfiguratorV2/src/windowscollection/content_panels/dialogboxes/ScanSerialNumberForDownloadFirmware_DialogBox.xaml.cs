@@ -3,7 +3,7 @@ namespace VallaZa
     using System;
     using System.Collections.Generic;
     using System.Text;
-    using Dicitionary_Serialization;
+    using Dictionary_Serialization;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;

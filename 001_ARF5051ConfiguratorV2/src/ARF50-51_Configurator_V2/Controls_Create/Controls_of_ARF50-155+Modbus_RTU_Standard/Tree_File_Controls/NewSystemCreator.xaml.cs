@@ -3,7 +3,6 @@ namespace VallaZa
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using ARF50_Library;
 
     /// <summary>
     /// Logique d'interaction pour NewSystemCreator.xaml

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.IO;
-using Dicitionary_Serialization;
+using Dictionary_Serialization;
 using System;
 using System.Windows.Input;
 using System.ComponentModel;
@@ -192,7 +192,7 @@ namespace VallaZa {
                 System_Number++;
 
                 //Create a new system manager that corresponds to this new
-                SYROLIA_System_Manager System_Manager = new SYROLIA_System_Manager(NSC.Selected_Mode, NSC.System_Name, NSC.ARF50RemoteManager, (int)NSC.Master_Number, (int)NSC.RF_Slave_Number, (int)NSC.Local_Slave_Number);
+                ARF50_System_Manager System_Manager = new ARF50_System_Manager(NSC.Selected_Mode, NSC.System_Name, NSC.ARF50RemoteManager, (int)NSC.Master_Number, (int)NSC.RF_Slave_Number, (int)NSC.Local_Slave_Number);
 
                 System_Container.Items.Add(new TabItem_Custom(System_Manager));
                 System_Container.SelectedIndex = System_Container.Items.Count - 1; //Selecting the lastest TabItem inputed
@@ -242,7 +242,7 @@ namespace VallaZa {
 
         private void Save_System() {            
             System_Loader File_Manager = new System_Loader();
-            SYROLIA_System_Manager Save_this = ((TabItem_Custom)System_Container.SelectedItem).System_Manager; //Selecting the system to save
+            ARF50_System_Manager Save_this = ((TabItem_Custom)System_Container.SelectedItem).System_Manager; //Selecting the system to save
 
             SaveSystem_DialogBox System_Saver = new SaveSystem_DialogBox(Save_this.System_Name);
             System_Saver.Owner = this;
@@ -257,7 +257,7 @@ namespace VallaZa {
             LoadSystem_DialogBox Loader_DialogBox = new LoadSystem_DialogBox(File_Manager);
             Loader_DialogBox.Owner = this;
             if ((bool)Loader_DialogBox.ShowDialog() == true) {                
-                SYROLIA_System_Manager Result_System = new SYROLIA_System_Manager();
+                ARF50_System_Manager Result_System = new ARF50_System_Manager();
                 if (File_Manager.Load_System(Loader_DialogBox.FilePath,Loader_DialogBox.Load_SerialNumbers, ref Result_System) == true) {
                     System_Container.Items.Add(new TabItem_Custom(Result_System));
                     

@@ -11,7 +11,7 @@ namespace VallaZa {
 
         #region Private Attributes
 
-        SYROLIA_System_Manager _System_Manager;
+        ARF50_System_Manager _System_Manager;
 
         #endregion
 
@@ -25,7 +25,7 @@ namespace VallaZa {
         /// Constructor of the Mirror Content Tab Item
         /// </summary>
         /// <param name="System_Manager">Link to the local system manager</param>
-        public MirrorContent(SYROLIA_System_Manager System_Manager) {
+        public MirrorContent(ARF50_System_Manager System_Manager) {
             InitializeComponent();
             this._System_Manager = System_Manager;
             Init_Path_List_Box_ItemsSource();

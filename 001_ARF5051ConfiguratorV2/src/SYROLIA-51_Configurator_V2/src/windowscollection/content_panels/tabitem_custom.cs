@@ -6,13 +6,13 @@ namespace VallaZa {
     public class TabItem_Custom : TabItem {
         #region Members
 
-        SYROLIA_System_Manager _System_Manager;
+        ARF50_System_Manager _System_Manager;
 
         #endregion
 
         #region Properties
 
-        public SYROLIA_System_Manager System_Manager {
+        public ARF50_System_Manager System_Manager {
             get { return _System_Manager; }
         }
 
@@ -24,7 +24,7 @@ namespace VallaZa {
         /// Constructor of this class
         /// </summary>
         /// <param name="System_Manager">Link of the system manager</param>
-        public TabItem_Custom(SYROLIA_System_Manager System_Manager) {
+        public TabItem_Custom(ARF50_System_Manager System_Manager) {
             _System_Manager = System_Manager;
             Init_Content(System_Manager);
 
@@ -37,7 +37,7 @@ namespace VallaZa {
         /// Initialization of the content of the TabItem
         /// </summary>
         /// <param name="System_Manager">Link of the system manager</param>
-        public void Init_Content(SYROLIA_System_Manager System_Manager) {
+        public void Init_Content(ARF50_System_Manager System_Manager) {
             switch (System_Manager.System_Type) {
                 case Mode_Enum.MIRROR :
                     Content = new MirrorContent(System_Manager); 

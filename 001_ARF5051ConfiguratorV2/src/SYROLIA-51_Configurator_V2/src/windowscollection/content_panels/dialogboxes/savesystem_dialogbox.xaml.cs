@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Microsoft.Win32;
 using System.Windows;
-using Dicitionary_Serialization;
+using Dictionary_Serialization;
 using System.IO;
 using VallaZa;
 
