@@ -48,7 +48,7 @@ namespace ARF50Device
             cfmakeraw(termios);
             Check(tcsetattr(slave, TCSANOW, termios), "tcsetattr");
             LinkPath = linkPath;
-            if (File.Exists(linkPath) || Directory.Exists(linkPath)) File.Delete(linkPath);
+            File.Delete(linkPath);   // a link left by an earlier run
             File.CreateSymbolicLink(linkPath, SlavePath);
         }
 
