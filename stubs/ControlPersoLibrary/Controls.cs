@@ -1,5 +1,5 @@
 // Stand-in for the outside library ControlPersoLibrary (custom WPF controls), which no registry serves.
-// Only the members that the configurator calls: NumericUpDown and CheckBoxPerso.
+// Only the members that the configurator calls: NumericUpDown (never below 0) and CheckBoxPerso.
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,7 +14,7 @@ namespace ControlPersoLibrary
     public class NumericUpDown : UserControl
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(decimal), typeof(NumericUpDown),
-            new FrameworkPropertyMetadata(0m, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged));
+            new FrameworkPropertyMetadata(0m, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnValueChanged, CoerceValue));
 
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent("ValueChanged", RoutingStrategy.Bubble,
             typeof(RoutedPropertyChangedEventHandler<decimal>), typeof(NumericUpDown));
@@ -63,8 +63,15 @@ namespace ControlPersoLibrary
             decimal value;
             if (decimal.TryParse(_Text_Box.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out value))
                 Value = value;
-            else
-                _Text_Box.Text = Value.ToString(CultureInfo.CurrentCulture);
+            _Text_Box.Text = Value.ToString(CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// The value never goes below 0: the callers turn it into unsigned numbers
+        /// </summary>
+        private static object CoerceValue(DependencyObject d, object value)
+        {
+            return (decimal)value < 0m ? 0m : value;
         }
 
         private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
