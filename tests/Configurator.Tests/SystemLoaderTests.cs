@@ -34,6 +34,7 @@ namespace Configurator.Tests
 
                 File.WriteAllText(file, "<Remote_Description/>");
                 Assert.Equal(new[] { "File Problem" }, new System_Loader().PreLoad_System(file));
+                Assert.Equal(new[] { "File Problem" }, new System_Loader().PreLoad_System(file + ".missing"));
             }
             finally { File.Delete(file); }
         }

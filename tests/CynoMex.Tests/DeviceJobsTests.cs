@@ -85,6 +85,12 @@ namespace CynoMex.Tests
             Assert.Equal("NOT_CONFIGURED", raised.mode);
             Assert.Equal("1.0", raised.firmwareVersion.Split(' ')[0]);
             Assert.Equal(Serial, arf50.Lastinfo.gi.serialNumber.ToString());
+
+            ARF50Info copy = arf50.Lastinfo;
+            copy.thisDataDevice.CPT[0]++;
+            copy.remoteData[15].enable = true;
+            Assert.NotEqual(copy.thisDataDevice.CPT[0], arf50.Lastinfo.thisDataDevice.CPT[0]);
+            Assert.False(arf50.Lastinfo.remoteData[15].enable);
         }
 
         [Fact]

@@ -221,9 +221,12 @@ namespace VallaZa
         /// </summary>
         private void Thread_LoadConfiguration_Treatment()
         {
-            StreamReader Load_File = new StreamReader(LoadFilePath);
+            StreamReader Load_File = null;
+            ConfigLoadOK = false;
+            ExceptionMessage = "Product not found";
             try
             {
+                Load_File = new StreamReader(LoadFilePath);
                 ARF50Config Product_Config = new ARF50Config(Load_File.ReadToEnd());
 
                 ARF50Manager _ARF50Manager = new ARF50Manager();
@@ -242,7 +245,7 @@ namespace VallaZa
             }
             finally
             {
-                Load_File.Close();
+                Load_File?.Close();
             }
         }
         private void SaveConfiguration_From_Product()
@@ -269,7 +272,9 @@ namespace VallaZa
 
         private void Thread_SaveConfiguration_Treatment()
         {
-            StreamWriter Save_File = new StreamWriter(SaveFilePath);
+            StreamWriter Save_File = null;
+            ConfigLoadOK = false;
+            ExceptionMessage = "Product not found";
             try
             {
                 ARF50Manager _ARF50Manager = new ARF50Manager();
@@ -277,6 +282,7 @@ namespace VallaZa
                 {
                     ARF50Config CurrentProductConfig = _Product_Dictionary[SelectedName].ReadConfig();
 
+                    Save_File = new StreamWriter(SaveFilePath);
                     Save_File.Write(CurrentProductConfig.Export());
                     _Product_Dictionary[SelectedName].Disconnect();
                     ConfigLoadOK = true;
@@ -290,7 +296,7 @@ namespace VallaZa
             }
             finally
             {
-                Save_File.Close();
+                Save_File?.Close();
             }
         }
 

@@ -56,8 +56,8 @@ namespace CynoMex
             ret.thisDataDevice = (dataDevice)this.thisDataDevice.Clone();
 
             // clone les tableaux
-            ret.remoteData = (dataDevice[])this.remoteData.Clone();
-            ret.localData  = (dataDevice[])this.localData.Clone();
+            ret.remoteData = Array.ConvertAll(this.remoteData, device => (dataDevice)device.Clone());
+            ret.localData  = Array.ConvertAll(this.localData, device => (dataDevice)device.Clone());
 
             return ret;
         }

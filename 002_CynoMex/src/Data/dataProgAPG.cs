@@ -97,6 +97,7 @@ namespace CynoMex {
       retValue.id_SERIAL_NUMBER = (serialNumber)this.id_SERIAL_NUMBER.Clone();
       retValue.DI = (DIG)this.DI.Clone();
       retValue.AI = (ANA)this.AI.Clone();
+      retValue.CPT = (ushort[])this.CPT.Clone();
       retValue.DO = (DIG)this.DO.Clone();
       retValue.AO = (ANA)this.AO.Clone();
       return retValue;

@@ -103,9 +103,10 @@ namespace VallaZa
             // Create an XmlSerializer capable of serializing System_Structure objects.
             XmlSerializer Serializer = new XmlSerializer(typeof(System_Structure));
             // Create a new FileStream object.
-            FileStream FileOut = new FileStream(FilePath, FileMode.Open);
+            FileStream FileOut = null;
             try
             {
+                FileOut = new FileStream(FilePath, FileMode.Open);
                 // Deserialize the object from the file.
                 System_Open = (System_Structure)Serializer.Deserialize(FileOut);
             }
@@ -116,7 +117,7 @@ namespace VallaZa
             finally
             {
                 // Close the input stream.
-                FileOut.Close();
+                FileOut?.Close();
             }
 
             return Statement;

@@ -240,7 +240,7 @@ namespace VallaZa
 
                     string filestr = sr.ReadToEnd();
                     sr.Close();
-                    if (_FirmwareFileSelected.EndsWith(".hex"))
+                    if (_FirmwareFileSelected.EndsWith(".hex", StringComparison.OrdinalIgnoreCase))
                     {
                         lpcCom.WriteFlashHex(Encoding.ASCII.GetBytes(filestr));
                     }

@@ -248,7 +248,14 @@ namespace VallaZa {
             System_Saver.Owner = this;
 
             if ((bool)System_Saver.ShowDialog() == true) {
-                File_Manager.Save_System(System_Saver.FilePath, Save_this, System_Saver.CustomerDescription);
+                try {
+                    File_Manager.Save_System(System_Saver.FilePath, Save_this, System_Saver.CustomerDescription);
+                }
+                catch (Exception) {
+                    Confirm_DialogBox Error_Save = new Confirm_DialogBox("Saving system problem", false, "OK", "Cancel");
+                    Error_Save.Owner = this;
+                    Error_Save.ShowDialog();
+                }
             }             
         }
 
