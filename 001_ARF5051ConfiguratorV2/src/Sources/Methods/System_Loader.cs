@@ -102,10 +102,10 @@ namespace VallaZa
             bool Statement = true;
             // Create an XmlSerializer capable of serializing System_Structure objects.
             XmlSerializer Serializer = new XmlSerializer(typeof(System_Structure));
-            // Create a new FileStream object.
             FileStream FileOut = null;
             try
             {
+                // Create a new FileStream object.
                 FileOut = new FileStream(FilePath, FileMode.Open);
                 // Deserialize the object from the file.
                 System_Open = (System_Structure)Serializer.Deserialize(FileOut);
