@@ -232,12 +232,12 @@ namespace VallaZa {
             Close();
         }
         /// <summary>
-        /// Opening The SYROLIA_51_AboutWindows.
+        /// Opening The ARF50_51_AboutWindow.
         /// </summary>
         private void Open_About_Window() {
-            About_Window SYROLIA_51_AboutWindow = new About_Window();
-            SYROLIA_51_AboutWindow.Owner = this;
-            SYROLIA_51_AboutWindow.ShowDialog();
+            About_Window ARF50_51_AboutWindow = new About_Window();
+            ARF50_51_AboutWindow.Owner = this;
+            ARF50_51_AboutWindow.ShowDialog();
         }
 
         private void Save_System() {            

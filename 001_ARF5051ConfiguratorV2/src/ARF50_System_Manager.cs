@@ -424,11 +424,11 @@ namespace VallaZa
             /* Seul le premier élément de la liste des produits peut voir ses attributs changer (règle d'ergonomie) */
             if (Product_List.Count >= 2)
             {
-                Product_List[0].Context_Menu_1.Visibility = Visibility.Visible;
+                Product_List[0].Context_Menu_Duplicate.Visibility = Visibility.Visible;
             }
             else
             {
-                Product_List[0].Context_Menu_1.Visibility = Visibility.Collapsed;
+                Product_List[0].Context_Menu_Duplicate.Visibility = Visibility.Collapsed;
             }
 
             Product_List[Product_List.Count - 1].SerialNumberLoaded += new Product_Icon.ARF50PropertyEventHandler(ARF50_System_Manager_SerialNumberLoaded);
@@ -465,11 +465,11 @@ namespace VallaZa
             /* On s'assure que seul le premier master peut changer ses attributs */
             if (Product_List.Count == 1)
             {
-                Product_List[0].Context_Menu_1.Visibility = Visibility.Collapsed;
+                Product_List[0].Context_Menu_Duplicate.Visibility = Visibility.Collapsed;
             }
             else if (Product_List.Count > 1)
             {
-                Product_List[0].Context_Menu_1.Visibility = Visibility.Visible;
+                Product_List[0].Context_Menu_Duplicate.Visibility = Visibility.Visible;
             }
 
             /* Vérifie le capacité des listes de produits après cet ajout */

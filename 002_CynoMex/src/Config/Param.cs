@@ -28,15 +28,15 @@ namespace CynoMex
 
             // recherche la fin de la chaine
             int endSearchString;
-            int startSearchString_ = searchParamNameStrIndex + paramString.Length;
-            endSearchString = text.IndexOf(endStringFix, startSearchString_);
+            int startSearchString = searchParamNameStrIndex + paramString.Length;
+            endSearchString = text.IndexOf(endStringFix, startSearchString);
             if (endSearchString < 0)
             {
                 throw new Exception("Parsing Param : can't find '" + endStringFix + "'");
             }
 
             // valeur du parametre
-            string valueStr = text.Substring(startSearchString_, endSearchString - startSearchString_);
+            string valueStr = text.Substring(startSearchString, endSearchString - startSearchString);
 
             // si la chaine est vide
             if (valueStr.Length == 0)

@@ -186,7 +186,7 @@ namespace CynoMex
             data[0] = ((byte)(length));
             data[1] = ((byte)((start & 0xFF00) >> 8));
             data[2] = ((byte)(start & 0x00FF));
-            data[3] = ((byte)0x00);
+            data[3] = 0x00;
             Array.Copy(bin, start, data, 4, length);
             int crc = 0;
             for (int i = 0; i < data.Length - 1; i++)
@@ -194,24 +194,22 @@ namespace CynoMex
                 crc += data[i];
             }
             data[4 + length] = ((byte)((256 - (crc & 0x0FF)) & 0xFF));
-            string result = (":") + (HEXEncoder.BinbytesToString(data)) + ("\r\n");
-            return result;
+            return ":" + HEXEncoder.BinbytesToString(data) + "\r\n";
         }
 
         private static string _BuildHex01()
         {
              byte[] data = new byte[] { 0, 0, 0, 1, 0xFF };
-             string result = (":") + (HEXEncoder.BinbytesToString(data))+ ("\r\n");
-            return result;
+             return ":" + HEXEncoder.BinbytesToString(data) + "\r\n";
         }
 
         private static string _BuildHex04(short highaddr)
         {
             byte[] data = new byte[7];
-            data[0] = ((byte)(2));
-            data[1] = ((byte)0x00);
-            data[2] = ((byte)0x00);
-            data[3] = ((byte)4);
+            data[0] = 2;
+            data[1] = 0x00;
+            data[2] = 0x00;
+            data[3] = 4;
             data[4] = ((byte)((highaddr & 0xFF00) >> 8));
             data[5] = ((byte)(highaddr & 0x00FF));
             int crc = 0;
@@ -220,8 +218,7 @@ namespace CynoMex
                 crc += data[i];
             }
             data[6] = ((byte)((256 - (crc & 0x0FF)) & 0xFF));
-            string result = (":") + (HEXEncoder.BinbytesToString(data)) + ("\r\n");
-            return result;
+            return ":" + HEXEncoder.BinbytesToString(data) + "\r\n";
         }
 
         protected static string BinbytesToString(byte[] data)
@@ -229,7 +226,7 @@ namespace CynoMex
             string result = "";
             for(int i=0;i<data.Length;i++)
             {
-                result += ((byte)(data[i])).ToString("X02");
+                result += data[i].ToString("X02");
             }
             return result;
         }
@@ -247,8 +244,7 @@ namespace CynoMex
             for (int i = 0; i < data.Length; i++)
                 chararr[i] = (char)data[i];
 
-            string result = new string(chararr);
-            return result;
+            return new string(chararr);
         }
     }
 }

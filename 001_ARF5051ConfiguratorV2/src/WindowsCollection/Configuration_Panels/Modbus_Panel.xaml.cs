@@ -50,7 +50,7 @@ namespace VallaZa
 
 		public bool Treatment_Ending()
 		{
-			_Config_ModbusParameters.baudRate	= (uint)Convert.ToUInt32(BaudRate_Box.SelectedItem);
+			_Config_ModbusParameters.baudRate	= Convert.ToUInt32(BaudRate_Box.SelectedItem);
 			_Config_ModbusParameters.slaveId	= (uint)Slave_ID_Box.Value;
 
 			return Modification_Catcher;

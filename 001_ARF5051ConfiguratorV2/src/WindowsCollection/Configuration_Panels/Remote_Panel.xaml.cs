@@ -17,13 +17,13 @@ namespace VallaZa
 	{
 		public delegate void StatusRegisters(bool Value);
 
-		private ARF50Remote_Manager _VALTATRO50Remote_Manager;
+		private ARF50Remote_Manager _ARF50RemoteManager;
 
 		public event StatusRegisters RegistersReady;
 
-		public ARF50Remote_Manager VALTATRO50RemoteManager
+		public ARF50Remote_Manager ARF50RemoteManager
 		{
-			get { return _VALTATRO50Remote_Manager; }
+			get { return _ARF50RemoteManager; }
 		}
 		public bool Modem_Configuration
 		{
@@ -32,12 +32,12 @@ namespace VallaZa
 
 		bool Modification_Catcher;
 
-		public Remote_Panel(ARF50Remote_Manager VALTATRO50RemoteManager, bool Parameters_Only_Read, bool Configuration_Modem = false)
+		public Remote_Panel(ARF50Remote_Manager ARF50RemoteManager, bool Parameters_Only_Read, bool Configuration_Modem = false)
 		{
 			// Required to initialize variables
 			InitializeComponent();
 
-			_VALTATRO50Remote_Manager = VALTATRO50RemoteManager;
+			_ARF50RemoteManager = ARF50RemoteManager;
 
 			Version_Selection_ComboBox.SelectionChanged += this.Handler_Treatment_Modem_Selection_Changed;
 
@@ -59,7 +59,7 @@ namespace VallaZa
 
 		private void Binding_Value_Initialization()
 		{
-			Modem_Selection_ComboBox.ItemsSource = _VALTATRO50Remote_Manager.Modem_Category_List;
+			Modem_Selection_ComboBox.ItemsSource = _ARF50RemoteManager.Modem_Category_List;
 
 			Binding Binding_Version_List	= new Binding("Modem_Version_List");
 			Binding Binding_Modem_Category	= new Binding("Modem_Category");
@@ -68,16 +68,16 @@ namespace VallaZa
 			Binding Binding_Baud_Rate		= new Binding("Baudrate");
 			Binding Binding_Period			= new Binding("Scanning_Period");
 
-			Binding_Version_List.Source		= _VALTATRO50Remote_Manager;
-			Binding_Modem_Category.Source	= _VALTATRO50Remote_Manager;
+			Binding_Version_List.Source		= _ARF50RemoteManager;
+			Binding_Modem_Category.Source	= _ARF50RemoteManager;
 			Binding_Modem_Category.Mode		= BindingMode.TwoWay;
-			Binding_Modem_Version.Source	= _VALTATRO50Remote_Manager;
+			Binding_Modem_Version.Source	= _ARF50RemoteManager;
 			Binding_Modem_Version.Mode		= BindingMode.TwoWay;
-			Binding_Modem_Info.Source		= _VALTATRO50Remote_Manager;
+			Binding_Modem_Info.Source		= _ARF50RemoteManager;
 			Binding_Modem_Info.Mode			= BindingMode.OneWay;
-			Binding_Baud_Rate.Source		= _VALTATRO50Remote_Manager;
+			Binding_Baud_Rate.Source		= _ARF50RemoteManager;
 			Binding_Baud_Rate.StringFormat	= "0 bits/s";
-			Binding_Period.Source			= _VALTATRO50Remote_Manager;
+			Binding_Period.Source			= _ARF50RemoteManager;
 			Binding_Period.StringFormat		= "0.0 ms";
 			Binding_Period.Mode				= BindingMode.OneWay;
 
@@ -101,19 +101,19 @@ namespace VallaZa
 
 		private void Remote_Registers_Initialization()
 		{
-			if (_VALTATRO50Remote_Manager.Register_Name().Length < 4)
-				Registers_Container.Columns = _VALTATRO50Remote_Manager.Register_Name().Length;
+			if (_ARF50RemoteManager.Register_Name().Length < 4)
+				Registers_Container.Columns = _ARF50RemoteManager.Register_Name().Length;
 			else
 				Registers_Container.Columns = 3;
 
 			Registers_Container.Children.Clear();
-			foreach (string ParameterName in _VALTATRO50Remote_Manager.Register_Name())
+			foreach (string ParameterName in _ARF50RemoteManager.Register_Name())
 			{
-				Registers_Container.Children.Add(new Remote_Register_Control(_VALTATRO50Remote_Manager)
+				Registers_Container.Children.Add(new Remote_Register_Control(_ARF50RemoteManager)
 				{
 					Register_Name			= ParameterName,
-					Register_Values_List	= _VALTATRO50Remote_Manager.Register_Values(ParameterName),
-					Selected_Value			= _VALTATRO50Remote_Manager.Register_Current_Value(ParameterName),
+					Register_Values_List	= _ARF50RemoteManager.Register_Values(ParameterName),
+					Selected_Value			= _ARF50RemoteManager.Register_Current_Value(ParameterName),
 					HorizontalAlignment		= HorizontalAlignment.Center,
 					VerticalAlignment		= VerticalAlignment.Center
 				});
@@ -151,7 +151,7 @@ namespace VallaZa
 				catch { }
 			}
 
-			if (Power_Value != null && (Frequence_Value != null) && !_VALTATRO50Remote_Manager.Check_Power_Frequency_Compatibility(Frequence_Value, Power_Value))
+			if (Power_Value != null && (Frequence_Value != null) && !_ARF50RemoteManager.Check_Power_Frequency_Compatibility(Frequence_Value, Power_Value))
 			{
 				Confirm_DialogBox Local_DialogBox = new Confirm_DialogBox("Please select an other RF power value to be conformed.", false, "OK", "Cancel")
 				{
@@ -164,7 +164,7 @@ namespace VallaZa
 				{	Find_Register_Control("RF Power").Selected_Value = null;}
 				catch { }
 			}
-			_VALTATRO50Remote_Manager.Parameter_Change_SelectedValue(Sender_Reg.Register_Name, Sender_Reg.Selected_Value);
+			_ARF50RemoteManager.Parameter_Change_SelectedValue(Sender_Reg.Register_Name, Sender_Reg.Selected_Value);
 
 			Check_List_Item();
 		}

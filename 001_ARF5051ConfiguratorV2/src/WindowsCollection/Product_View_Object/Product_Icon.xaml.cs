@@ -261,8 +261,8 @@ namespace VallaZa
             Product_State = Actualization_State.IS_LOCKED;
 
             //Contextual menu init
-            Context_Menu_0.IsEnabled = false;
-            Context_Menu_1.IsEnabled = false;
+            Context_Menu_Replace.IsEnabled = false;
+            Context_Menu_Duplicate.IsEnabled = false;
 
             Init_Context_Menu_Event();
 
@@ -271,9 +271,9 @@ namespace VallaZa
 
         private void Init_Context_Menu_Event()
         {
-            Context_Menu_0.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_0);
-            Context_Menu_1.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_1);
-            Context_Menu_2.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_2);
+            Context_Menu_Replace.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_Replace);
+            Context_Menu_Duplicate.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_Duplicate);
+            Context_Menu_Save.Click += new RoutedEventHandler(Handler_Treatment_Context_Menu_Save);
         }
 
         public void Finalize_Product()
@@ -582,9 +582,9 @@ namespace VallaZa
                 {
                     case Actualization_State.ACTUALIZE_SLAVE_LISTS:
                         
-                        Context_Menu_0.IsEnabled = true;
-                        Context_Menu_1.IsEnabled = true;
-                        Context_Menu_2.IsEnabled = true;
+                        Context_Menu_Replace.IsEnabled = true;
+                        Context_Menu_Duplicate.IsEnabled = true;
+                        Context_Menu_Save.IsEnabled = true;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Visible;
 
@@ -598,9 +598,9 @@ namespace VallaZa
                         break;
                     case Actualization_State.ACTUALIZE_MODEM_PARAMETERS:
                         
-                        Context_Menu_0.IsEnabled = true;
-                        Context_Menu_1.IsEnabled = true;
-                        Context_Menu_2.IsEnabled = true;
+                        Context_Menu_Replace.IsEnabled = true;
+                        Context_Menu_Duplicate.IsEnabled = true;
+                        Context_Menu_Save.IsEnabled = true;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Visible;
 
@@ -614,9 +614,9 @@ namespace VallaZa
                         break;
                     case Actualization_State.CHECK_LOADED_CONFIGURATION:
                         
-                        Context_Menu_0.IsEnabled = true;
-                        Context_Menu_1.IsEnabled = true;
-                        Context_Menu_2.IsEnabled = false;
+                        Context_Menu_Replace.IsEnabled = true;
+                        Context_Menu_Duplicate.IsEnabled = true;
+                        Context_Menu_Save.IsEnabled = false;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Visible;
 
@@ -629,9 +629,9 @@ namespace VallaZa
                         break;
                     case Actualization_State.IS_CONFIGURABLE:
                         
-                        Context_Menu_0.IsEnabled = false;
-                        Context_Menu_1.IsEnabled = false;
-                        Context_Menu_2.IsEnabled = false;
+                        Context_Menu_Replace.IsEnabled = false;
+                        Context_Menu_Duplicate.IsEnabled = false;
+                        Context_Menu_Save.IsEnabled = false;
 
                         (this.ToolTip as WrapPanel).Children.Clear();
                         (this.ToolTip as WrapPanel).Children.Add(new TextBlock()
@@ -643,9 +643,9 @@ namespace VallaZa
                     case Actualization_State.CREATED:
                         this.Opacity = 1;
 
-                        Context_Menu_0.IsEnabled = true;
-                        Context_Menu_1.IsEnabled = true;
-                        Context_Menu_2.IsEnabled = false;
+                        Context_Menu_Replace.IsEnabled = true;
+                        Context_Menu_Duplicate.IsEnabled = true;
+                        Context_Menu_Save.IsEnabled = false;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Hidden;
 
@@ -665,9 +665,9 @@ namespace VallaZa
                         break;
                     case Actualization_State.IS_LOCKED:
                         
-                        Context_Menu_0.IsEnabled = false;
-                        Context_Menu_1.IsEnabled = false;
-                        Context_Menu_2.IsEnabled = false;
+                        Context_Menu_Replace.IsEnabled = false;
+                        Context_Menu_Duplicate.IsEnabled = false;
+                        Context_Menu_Save.IsEnabled = false;
 
                         this.Opacity = 0.4;
 
@@ -683,9 +683,9 @@ namespace VallaZa
                         
                         break;
                     case Actualization_State.WRITE_CONFIGURATION:
-                        Context_Menu_0.IsEnabled = false;
-                        Context_Menu_1.IsEnabled = false;
-                        Context_Menu_2.IsEnabled = true;
+                        Context_Menu_Replace.IsEnabled = false;
+                        Context_Menu_Duplicate.IsEnabled = false;
+                        Context_Menu_Save.IsEnabled = true;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Visible;
 
@@ -699,7 +699,7 @@ namespace VallaZa
                         break;
                     case Actualization_State.WAIT_SERIAL_NUMBER:
 
-                        Context_Menu_2.IsEnabled = false;
+                        Context_Menu_Save.IsEnabled = false;
 
                         Warning_Panel.Visibility = System.Windows.Visibility.Hidden;
 
@@ -746,17 +746,17 @@ namespace VallaZa
 
         #region Contextual menu Events
 
-        private void Handler_Treatment_Context_Menu_0(object sender, RoutedEventArgs Args)
+        private void Handler_Treatment_Context_Menu_Replace(object sender, RoutedEventArgs Args)
         {
             OnReplaceClicked();
         }
 
-        private void Handler_Treatment_Context_Menu_1(object sender, RoutedEventArgs Args)
+        private void Handler_Treatment_Context_Menu_Duplicate(object sender, RoutedEventArgs Args)
         {
             OnDuplicationClicked();
         }
 
-        private void Handler_Treatment_Context_Menu_2(object sender, RoutedEventArgs Args)
+        private void Handler_Treatment_Context_Menu_Save(object sender, RoutedEventArgs Args)
         {
             Write_Config_On_ARF50(Last_Config);
         }

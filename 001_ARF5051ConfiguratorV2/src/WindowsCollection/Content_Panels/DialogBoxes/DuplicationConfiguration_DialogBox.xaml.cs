@@ -71,7 +71,7 @@ namespace VallaZa
 					Product_Target_Box.Items.Add(new Product_Item_Structure
 					{
 						Product_Label		= TargetProduct.Icon_Label,
-						Accept_Duplicate	= ((int)TargetProduct.Product_State < 3) ? true : false /* If the duplicated product have a configuration, this one accepted the duplication */,
+						Accept_Duplicate	= TargetProduct.Product_State < Actualization_State.CREATED /* If the duplicated product have a configuration, this one accepted the duplication */,
 						Product_Target		= TargetProduct
 					});
 				}
