@@ -43,14 +43,14 @@ namespace VallaZa {
 
             Closing += new System.ComponentModel.CancelEventHandler(Closing_Management);
             //Menu events
-            Menu_0_0.Click += new RoutedEventHandler(Click_Menu_0_0);
-            Menu_0_1.Click += new RoutedEventHandler(Click_Menu_0_1);
-            Menu_0_2.Click += new RoutedEventHandler(Click_Menu_0_2);
-            Menu_0_4.Click += new RoutedEventHandler(Click_Menu_0_4);
-            Menu_0_5.Click += new RoutedEventHandler(Click_Menu_0_5);
-            Menu_1_0.Click += new RoutedEventHandler(Click_Menu_1_0);
-            Menu_1_1.Click += new RoutedEventHandler(Click_Menu_1_1);
-            Menu_2_0.Click += new RoutedEventHandler(Click_Menu_2_0);
+            Menu_New_System.Click += new RoutedEventHandler(Click_Menu_New_System);
+            Menu_Close_System.Click += new RoutedEventHandler(Click_Menu_Close_System);
+            Menu_Close_All_Systems.Click += new RoutedEventHandler(Click_Menu_Close_All_Systems);
+            Menu_Exit.Click += new RoutedEventHandler(Click_Menu_Exit);
+            Menu_Update_Firmware.Click += new RoutedEventHandler(Click_Menu_Update_Firmware);
+            Menu_Save_System.Click += new RoutedEventHandler(Click_Menu_Save_System);
+            Menu_Load_System.Click += new RoutedEventHandler(Click_Menu_Load_System);
+            Menu_About.Click += new RoutedEventHandler(Click_Menu_About);
             System_Container.SelectionChanged += new SelectionChangedEventHandler(Handler_Window_Container_Changed);
 
             Loaded += new RoutedEventHandler(Handler_Loaded_Treatment);
@@ -72,40 +72,40 @@ namespace VallaZa {
         /// </summary>
         /// <param name="sender">Object who fired the event</param>
         /// <param name="Args">Event Arguments</param>
-        private void Click_Menu_0_0(object sender, RoutedEventArgs Args) {
+        private void Click_Menu_New_System(object sender, RoutedEventArgs Args) {
             Open_Session_Management();
         }
 
-        private void Click_Menu_0_1(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Close_System(object sender, RoutedEventArgs Args)
         {
             Close_Active_TabItem();
         }
 
-        private void Click_Menu_0_2(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Close_All_Systems(object sender, RoutedEventArgs Args)
         {
             Close_All_TabItems();
         }
 
-        private void Click_Menu_0_4(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Exit(object sender, RoutedEventArgs Args)
         {
             Close();
         }
-        private void Click_Menu_0_5(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Update_Firmware(object sender, RoutedEventArgs Args)
         {
             Open_UpdateFirmware_Window();
         }
 
-        private void Click_Menu_1_0(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Save_System(object sender, RoutedEventArgs Args)
         {
             Save_System();
         }
 
-        private void Click_Menu_1_1(object sender, RoutedEventArgs Args)
+        private void Click_Menu_Load_System(object sender, RoutedEventArgs Args)
         {
             Load_System();
         }
 
-        private void Click_Menu_2_0(object sender, RoutedEventArgs Args)
+        private void Click_Menu_About(object sender, RoutedEventArgs Args)
         {
             Open_About_Window();
         }
@@ -120,16 +120,16 @@ namespace VallaZa {
         {
             if(System_Container.Items.Count == 0)
             {
-                Menu_0_1.IsEnabled = false;
-                Menu_0_2.IsEnabled = false;
-                Menu_1_0.IsEnabled = false;
+                Menu_Close_System.IsEnabled = false;
+                Menu_Close_All_Systems.IsEnabled = false;
+                Menu_Save_System.IsEnabled = false;
                 
             }
             else
             {
-                Menu_0_1.IsEnabled = true;
-                Menu_0_2.IsEnabled = true;
-                Menu_1_0.IsEnabled = true;
+                Menu_Close_System.IsEnabled = true;
+                Menu_Close_All_Systems.IsEnabled = true;
+                Menu_Save_System.IsEnabled = true;
             }
         }
 

@@ -128,7 +128,7 @@ namespace VallaZa
             set
             {
                 _Masters_Initialized = value;
-                OnPropertyChanged("Master_Initialized");
+                OnPropertyChanged("Masters_Initialized");
                 OnPropertyChanged("System_Ready");
             }
         }

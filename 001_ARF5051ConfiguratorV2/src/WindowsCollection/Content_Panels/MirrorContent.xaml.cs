@@ -140,8 +140,7 @@ namespace VallaZa {
 
         private void Handler_Treatment_Radio_Parameters_Windows(object sender, RoutedEventArgs Args) {
             //Defining control and call
-            PanelConfigurationDisplay PCD;
-            PCD = new PanelConfigurationDisplay();
+            PanelConfigurationDisplay PCD = new PanelConfigurationDisplay();
             PCD.Owner = Window.GetWindow(this);
             PCD.TitlePanel = "Radio Parameters";
 

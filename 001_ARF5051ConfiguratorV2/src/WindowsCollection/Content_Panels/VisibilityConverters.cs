@@ -23,8 +23,8 @@ namespace VallaZa {
     public class VisibilityMultiConverter : IMultiValueConverter {
         public object Convert(object[] value, Type TargetType, object parameter, CultureInfo culture) {
             bool Result = true;
-            foreach (object value0 in value) {
-                Result &= (bool)value0;
+            foreach (object Single_Value in value) {
+                Result &= (bool)Single_Value;
             }
             
             if (Result) return Visibility.Hidden;
