@@ -60,7 +60,7 @@ namespace VallaZa {
             Option_Class Choose = new Option_Class();
             
             //Defining system's path
-            Choose.Set_ARF50SystemFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYROLIA-51 System Saved"));
+            Choose.Set_ARF50SystemFolder(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ARF50-51 System Saved"));
             Choose.Set_RemoteDescriptionFolder(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Remote Descriptions"));
             Choose.Set_FirmwareFolder(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Firmware"));
         }
@@ -192,7 +192,7 @@ namespace VallaZa {
                 System_Number++;
 
                 //Create a new system manager that corresponds to this new
-                ARF50_System_Manager System_Manager = new ARF50_System_Manager(NSC.Selected_Mode, NSC.System_Name, NSC.ARF50RemoteManager, (int)NSC.Master_Number, (int)NSC.RF_Slave_Number, (int)NSC.Local_Slave_Number);
+                ARF50_System_Manager System_Manager = new ARF50_System_Manager(NSC.Selected_Mode, NSC.System_Name, NSC.ARF50RemoteManager, NSC.Master_Number, NSC.RF_Slave_Number, NSC.Local_Slave_Number);
 
                 System_Container.Items.Add(new TabItem_Custom(System_Manager));
                 System_Container.SelectedIndex = System_Container.Items.Count - 1; //Selecting the lastest TabItem inputed

@@ -15,7 +15,7 @@ namespace VallaZa
         private bool            _Finish_IsEnabled ;
 
         private System_Properties_Panel _System_Properties_Panel ;
-        private Remote_Panel            _Remote_Panel_Panel ;
+        private Remote_Panel            _Remote_Panel ;
 
         private ARF50Remote_Manager     _ARF50RemoteManager ;
 
@@ -68,7 +68,7 @@ namespace VallaZa
             _ARF50RemoteManager = new ARF50Remote_Manager();
 
             _System_Properties_Panel = new System_Properties_Panel(System_Number);
-            _Remote_Panel_Panel = new Remote_Panel(_ARF50RemoteManager,false,false) ;
+            _Remote_Panel = new Remote_Panel(_ARF50RemoteManager,false,false) ;
 
             Assistant_Panel_Container.Children.Add(_System_Properties_Panel);
 
@@ -78,7 +78,7 @@ namespace VallaZa
             Next_Button.Click += new RoutedEventHandler(Moving_Treatment_Handler);
             Previous_Button.Click += new RoutedEventHandler(Moving_Treatment_Handler);
 
-            _Remote_Panel_Panel.RegistersReady += new Remote_Panel.StatusRegisters(Handler_Registers_Ready_Treatment);
+            _Remote_Panel.RegistersReady += new Remote_Panel.StatusRegisters(Handler_Registers_Ready_Treatment);
 
             _Finish_IsEnabled = false ;
         }
@@ -98,7 +98,7 @@ namespace VallaZa
             {   case 0 : if (sender.Equals(Next_Button) == true)
                          {   
                              Assistant_Panel_Container.Children.Clear();
-                             Assistant_Panel_Container.Children.Add(_Remote_Panel_Panel);
+                             Assistant_Panel_Container.Children.Add(_Remote_Panel);
 
                              Previous_Button.IsEnabled = true;
                              Next_Button.Content = "Finish";

@@ -161,10 +161,10 @@ namespace VallaZa
 
             _Product_Dictionary.Clear();
             // Adding in Product_List_Box all SerialNumber Find in ARF50Manager    
-            foreach (var j in _ARF50Manager.ARF50Tab)
+            foreach (var Found_ARF50 in _ARF50Manager.ARF50Tab)
             {
-                _Product_Dictionary.Add(j.Lastinfo.gi.serialNumber.ToString(), j);
-                j.Disconnect();
+                _Product_Dictionary.Add(Found_ARF50.Lastinfo.gi.serialNumber.ToString(), Found_ARF50);
+                Found_ARF50.Disconnect();
             }
             // Clear Find parameter
             for (int k = 0; k < _ARF50Manager.ARF50Tab.Length; k++)
@@ -192,15 +192,15 @@ namespace VallaZa
         /// </summary>
         private void LoadConfiguration_On_Product()
         {
-            Thread ScanTreatment_Thread;
+            Thread LoadTreatment_Thread;
 
-            ScanTreatment_Thread = new Thread(Thread_LoadConfiguration_Treatment);
+            LoadTreatment_Thread = new Thread(Thread_LoadConfiguration_Treatment);
 
-            Progress_Window ProgressWindow = new Progress_Window("Loading Configuration ...", ScanTreatment_Thread)
+            Progress_Window ProgressWindow = new Progress_Window("Loading Configuration ...", LoadTreatment_Thread)
             {
                 Owner = this
             };
-            ScanTreatment_Thread.Start();
+            LoadTreatment_Thread.Start();
             ProgressWindow.ShowDialog();
 
             if (!ConfigLoadOK)
@@ -250,15 +250,15 @@ namespace VallaZa
         }
         private void SaveConfiguration_From_Product()
         {
-            Thread ScanTreatment_Thread;
+            Thread SaveTreatment_Thread;
 
-            ScanTreatment_Thread = new Thread(Thread_SaveConfiguration_Treatment);
+            SaveTreatment_Thread = new Thread(Thread_SaveConfiguration_Treatment);
 
-            Progress_Window ProgressWindow = new Progress_Window("Saving Configuration ...", ScanTreatment_Thread)
+            Progress_Window ProgressWindow = new Progress_Window("Saving Configuration ...", SaveTreatment_Thread)
             {
                 Owner = this
             };
-            ScanTreatment_Thread.Start();
+            SaveTreatment_Thread.Start();
             ProgressWindow.ShowDialog();
             if (!ConfigLoadOK)
             {
