@@ -102,13 +102,13 @@ namespace VallaZa
             bool Statement = true;
             // Create an XmlSerializer capable of serializing System_Structure objects.
             XmlSerializer Serializer = new XmlSerializer(typeof(System_Structure));
-            FileStream FileOut = null;
+            FileStream FileIn = null;
             try
             {
                 // Create a new FileStream object.
-                FileOut = new FileStream(FilePath, FileMode.Open);
+                FileIn = new FileStream(FilePath, FileMode.Open);
                 // Deserialize the object from the file.
-                System_Open = (System_Structure)Serializer.Deserialize(FileOut);
+                System_Open = (System_Structure)Serializer.Deserialize(FileIn);
             }
             catch
             {
@@ -117,7 +117,7 @@ namespace VallaZa
             finally
             {
                 // Close the input stream.
-                FileOut?.Close();
+                FileIn?.Close();
             }
 
             return Statement;
@@ -126,15 +126,11 @@ namespace VallaZa
         //  Return a new Remote manager build from the serialized data ...
         private ARF50Remote_Manager Create_Remote_Manager(Modem_Structure Modem_Configuration)
         {
-            ARF50Remote_Manager Return_Value;
-
-            ARF50Remote_Manager Local_Remote_Manager = new ARF50Remote_Manager
+            ARF50Remote_Manager Return_Value = new ARF50Remote_Manager
             {
                 Modem_Category = Modem_Configuration.Modem_Version,
                 Modem_Version = Modem_Configuration.Firmware_Version
             };
-
-            Return_Value = Local_Remote_Manager;
 
             foreach (Register_Structure Modem_Register in Modem_Configuration.Value_List)
             {

@@ -30,11 +30,11 @@ namespace VallaZa
 		private void Initialize_Boxes()
 		{
 			foreach (serialNumber SN_Local in _Config_PollingMirrorParameters.serialNumberLocal)
-				if (SN_Local.ToString() != "0000000000")
+				if (SN_Local != serialNumber.serialNumberEmpty)
 					Local_Slave_ListBox.Items.Add(SN_Local.ToString());
 
 			foreach (serialNumber SN_Remote in _Config_PollingMirrorParameters.serialNumberRemote)
-				if (SN_Remote.ToString() != "0000000000")
+				if (SN_Remote != serialNumber.serialNumberEmpty)
 					RF_Slave_ListBox.Items.Add(SN_Remote.ToString());
 		}
 

@@ -201,7 +201,7 @@ namespace VallaZa
         {
             foreach (serialNumber elem in _Config_TriggerParameters.serialNumberRemote)
             {
-                if (elem.ToString() != "0000000000")
+                if (elem != serialNumber.serialNumberEmpty)
                 {
                     RF_Slave_Box.Text = elem.ToString();
                 }

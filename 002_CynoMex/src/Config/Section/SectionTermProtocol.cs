@@ -17,7 +17,7 @@ namespace CynoMex
         public uint UART { get { return _UART; } set { _UART = value; } }
 
         //Port speed
-        private uint _BAUD_RATE = 921600;
+        private uint _BAUD_RATE = TermProtocol.termBaudrate;
         public uint BAUD_RATE { get { return _BAUD_RATE; } set { _BAUD_RATE = value; } }
 
         /****************************************** METHODS ********************************************/
