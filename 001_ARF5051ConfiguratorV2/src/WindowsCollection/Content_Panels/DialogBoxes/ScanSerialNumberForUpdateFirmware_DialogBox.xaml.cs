@@ -14,7 +14,7 @@ namespace VallaZa
     using System.IO;
 
     /// <summary>
-    /// Logique d'interaction pour ScanSerialNumberForDownloadFirmware_DialogBox.xaml
+    /// Logique d'interaction pour ScanSerialNumberForUpdateFirmware_DialogBox.xaml
     /// </summary>
     public partial class ScanSerialNumberForUpdateFirmware_DialogBox : Window
     {
@@ -84,9 +84,7 @@ namespace VallaZa
 
         private void Handler_Confirmation_Treatment(Object sender, RoutedEventArgs Args)
         {
-            Dictionary<string, ARF50>.ValueCollection products = _ARF50_Dictionary.Values;
-
-            foreach (ARF50 Item in products)
+            foreach (ARF50 Item in _ARF50_Dictionary.Values)
             {
                 Item.Disconnect();
             }
@@ -127,9 +125,7 @@ namespace VallaZa
         private void Handler_Cancel_Treatment(Object sender, RoutedEventArgs Args)
         {
             this.DialogResult = false;
-            Dictionary<string, ARF50>.ValueCollection products = _ARF50_Dictionary.Values;
-
-            foreach (ARF50 Item in products)
+            foreach (ARF50 Item in _ARF50_Dictionary.Values)
             {
                 Item.Disconnect();
             }
@@ -151,8 +147,7 @@ namespace VallaZa
                 string[] items = version.Split(' ');
                 if (items.Length >= 1)
                 {
-                    string Item = items[0];
-                    FirmwareVersion_TextBox.Text = Item;
+                    FirmwareVersion_TextBox.Text = items[0];
 
                 }
 
@@ -164,9 +159,9 @@ namespace VallaZa
 
         private void Handler_SerialNumber_Selected(Object sender, TextChangedEventArgs Args)
         {
-            string Product_Selected = ((TextBox)sender).Text;
+            string Serial_Number_Text = ((TextBox)sender).Text;
 
-            if (Product_Selected != "")
+            if (Serial_Number_Text != "")
             {
                 this.Confirmation_Button.IsEnabled = true;
             }
