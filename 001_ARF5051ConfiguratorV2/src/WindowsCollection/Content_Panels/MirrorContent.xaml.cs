@@ -48,17 +48,17 @@ namespace VallaZa {
         private void Init_Path_List_Box_ItemsSource() {
             //Can't Define in the XAML because at the initialisation Local_Slave_List and Master_List are null
             //This cause problem in the instance of PathListBox for an unknow reason
-            Binding biding_RF_Slave = new Binding("RF_Slave_List");
-            biding_RF_Slave.Source = _System_Manager;
-            RF_Slave_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, biding_RF_Slave);
+            Binding binding_RF_Slave = new Binding("RF_Slave_List");
+            binding_RF_Slave.Source = _System_Manager;
+            RF_Slave_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, binding_RF_Slave);
 
-            Binding biding_Local_Slave = new Binding("Local_Slave_List");
-            biding_Local_Slave.Source = _System_Manager;
-            Local_Slave_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, biding_Local_Slave);
+            Binding binding_Local_Slave = new Binding("Local_Slave_List");
+            binding_Local_Slave.Source = _System_Manager;
+            Local_Slave_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, binding_Local_Slave);
 
-            Binding biding_Master = new Binding("Master_List");
-            biding_Master.Source = _System_Manager;
-            Master_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, biding_Master);
+            Binding binding_Master = new Binding("Master_List");
+            binding_Master.Source = _System_Manager;
+            Master_Panel.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, binding_Master);
         }
         /// <summary>
         /// Initialization of Add and Remove Button Binding

@@ -26,12 +26,12 @@ namespace VallaZa
 			if (ProgressBarForeground != null)
 				Avancement_Box.Foreground = ProgressBarForeground;
 
-			Init_Progess_Window();
+			Init_Progress_Window();
 
 			_Running_Operation = Running_Operation;
 		}
 
-		private void Init_Progess_Window()
+		private void Init_Progress_Window()
 		{
 			_Handler = new Handler_Progress_Bar(Increment_Bar_Function);
 			Closing += Handler_Catch_Closing_Event;

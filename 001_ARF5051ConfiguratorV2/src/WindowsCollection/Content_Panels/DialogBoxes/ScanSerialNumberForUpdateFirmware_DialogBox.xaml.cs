@@ -68,7 +68,7 @@ namespace VallaZa
             this.Confirmation_Button.Click += new RoutedEventHandler(Handler_Confirmation_Treatment);
             this.Cancel_Button.Click += new RoutedEventHandler(this.Handler_Cancel_Treatment);
 
-            this.Check_Button.Click += new RoutedEventHandler(this.Handler_Ckeck_Treatment);
+            this.Check_Button.Click += new RoutedEventHandler(this.Handler_Check_Treatment);
 
             this.Selected_Product_Box.TextChanged += new TextChangedEventHandler(Handler_SerialNumber_Selected);
 
@@ -132,7 +132,7 @@ namespace VallaZa
             this.Close();
         }
 
-        private void Handler_Ckeck_Treatment(Object sender, RoutedEventArgs Args)
+        private void Handler_Check_Treatment(Object sender, RoutedEventArgs Args)
         {
             this.Scan_Serial_Number();
         }
@@ -197,10 +197,10 @@ namespace VallaZa
         private void Actualize_Available_List_Product()
         {
             _ARF50Manager.Actualize();
-            this.Dispatcher.Invoke(new Scanning_Delegate(this.Actualize_Availabe_List_Product_Display));
+            this.Dispatcher.Invoke(new Scanning_Delegate(this.Actualize_Available_List_Product_Display));
         }
 
-        private void Actualize_Availabe_List_Product_Display()
+        private void Actualize_Available_List_Product_Display()
         {
             _ARF50_Dictionary.Clear();
             Available_Products_Box.Items.Clear();

@@ -41,7 +41,7 @@ namespace VallaZa
 
             Confirmation_Button.Click += Handler_Confirmation_Treatment;
             Cancel_Button.Click += Handler_Cancel_Treatment;
-            Check_Button.Click += Handler_Ckeck_Treatment;
+            Check_Button.Click += Handler_Check_Treatment;
 
             Selected_Product_Box.TextChanged += Handler_SerialNumber_Selected;
 
@@ -80,7 +80,7 @@ namespace VallaZa
                 this.Close();
             }
 
-            private void Handler_Ckeck_Treatment(object sender, RoutedEventArgs Args)
+            private void Handler_Check_Treatment(object sender, RoutedEventArgs Args)
             {
                 Scan_Serial_Number();
             }
@@ -122,13 +122,13 @@ namespace VallaZa
         {
 
             _ARF50Manager.Actualize();
-            Dispatcher.Invoke(new Scanning_Delegate(Actualize_Availabe_List_Product_Display));
+            Dispatcher.Invoke(new Scanning_Delegate(Actualize_Available_List_Product_Display));
         }
 
         /// <summary>
         /// Cette méthode affiche les numéros de série sur l'IHM
         /// </summary>
-        private void Actualize_Availabe_List_Product_Display()
+        private void Actualize_Available_List_Product_Display()
         {
             _ARF50_Dictionary.Clear();
             Available_Products_Box.Items.Clear();
