@@ -101,16 +101,16 @@ namespace VallaZa
             Mask_Local_Slaves.SetBinding(Grid.VisibilityProperty, RF_Slaves_Binding);
 
             MultiBinding Master_MultiBindings = new MultiBinding();
-            Binding Is_Configured_Binding = new Binding("RF_Slaves_Initialized");
-            Is_Configured_Binding.Source = _System_Manager;
-			Is_Configured_Binding.Mode = BindingMode.OneWay;
+            Binding RF_Slaves_Configured_Binding = new Binding("RF_Slaves_Initialized");
+            RF_Slaves_Configured_Binding.Source = _System_Manager;
+			RF_Slaves_Configured_Binding.Mode = BindingMode.OneWay;
 
-            Binding Is_Configured_2_Binding = new Binding("Local_Slaves_Initialized");
-            Is_Configured_2_Binding.Source = _System_Manager;
-			Is_Configured_2_Binding.Mode = BindingMode.OneWay;
+            Binding Local_Slaves_Configured_Binding = new Binding("Local_Slaves_Initialized");
+            Local_Slaves_Configured_Binding.Source = _System_Manager;
+			Local_Slaves_Configured_Binding.Mode = BindingMode.OneWay;
 			
-            Master_MultiBindings.Bindings.Add(Is_Configured_Binding);
-            Master_MultiBindings.Bindings.Add(Is_Configured_2_Binding);
+            Master_MultiBindings.Bindings.Add(RF_Slaves_Configured_Binding);
+            Master_MultiBindings.Bindings.Add(Local_Slaves_Configured_Binding);
 			
             Master_MultiBindings.Converter = new VisibilityMultiConverter();
             Mask_Master.SetBinding(Grid.VisibilityProperty, Master_MultiBindings);

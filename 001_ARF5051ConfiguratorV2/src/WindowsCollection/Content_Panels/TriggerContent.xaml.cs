@@ -51,15 +51,13 @@ namespace VallaZa
         private void Init_Path_List_Box_ItemsSource()
         {
             //RF_Slave_Panel source binding
-                Binding aBinding;
-                aBinding = new Binding("RF_Slave_List");
-                aBinding.Source = _System_Manager;
-                this.RF_Slave_Panel.SetBinding(PathListBox.ItemsSourceProperty, aBinding);
+                Binding RF_Slave_Binding = new Binding("RF_Slave_List");
+                RF_Slave_Binding.Source = _System_Manager;
+                this.RF_Slave_Panel.SetBinding(PathListBox.ItemsSourceProperty, RF_Slave_Binding);
             //Master Panel source binding
-                Binding bBinding;
-                bBinding = new Binding("Master_List");
-                bBinding.Source = _System_Manager;
-                this.Master_Panel.SetBinding(PathListBox.ItemsSourceProperty, bBinding);
+                Binding Master_Binding = new Binding("Master_List");
+                Master_Binding.Source = _System_Manager;
+                this.Master_Panel.SetBinding(PathListBox.ItemsSourceProperty, Master_Binding);
         }
 
         /// <summary>
@@ -68,21 +66,18 @@ namespace VallaZa
         private void Init_Button_Binding()
         {
             //Setting the IsEnable property of AddDevice category button
-                Binding aBinding;
-                aBinding = new Binding("Master_List_IsNotFull");
-                aBinding.Source = _System_Manager;
-                this.Add_Master_Button.SetBinding(Button.IsEnabledProperty, aBinding);
+                Binding Add_Binding = new Binding("Master_List_IsNotFull");
+                Add_Binding.Source = _System_Manager;
+                this.Add_Master_Button.SetBinding(Button.IsEnabledProperty, Add_Binding);
             //Setting the IsEnable property of RemoveDevice category button
-                Binding bBinding;
-                bBinding = new Binding("Master_List_IsNotEmpty");
-                bBinding.Source = _System_Manager;
-                this.Remove_Master_Button.SetBinding(Button.IsEnabledProperty, bBinding);
+                Binding Remove_Binding = new Binding("Master_List_IsNotEmpty");
+                Remove_Binding.Source = _System_Manager;
+                this.Remove_Master_Button.SetBinding(Button.IsEnabledProperty, Remove_Binding);
 
             //Setting the initial value of the Check Box using the system state
-                Binding cBinding;
-                cBinding = new Binding("System_Ready");
-                cBinding.Source = _System_Manager;
-                this.System_Status_Box.SetBinding(ControlPersoLibrary.CheckBoxPerso.ValueProperty,cBinding);
+                Binding Status_Binding = new Binding("System_Ready");
+                Status_Binding.Source = _System_Manager;
+                this.System_Status_Box.SetBinding(ControlPersoLibrary.CheckBoxPerso.ValueProperty,Status_Binding);
         }
 
         /// <summary>
@@ -90,12 +85,11 @@ namespace VallaZa
         /// </summary>
         private void Init_Mask_Binding()
         {
-            Binding aBinding;
-            aBinding = new Binding("RF_Slaves_Initialized");
-            aBinding.Source = _System_Manager;
-            aBinding.Mode = BindingMode.OneWay;
-            aBinding.Converter = new VisibilityInvertedConverter();
-            Mask_Master.SetBinding(Grid.VisibilityProperty, aBinding);
+            Binding Mask_Binding = new Binding("RF_Slaves_Initialized");
+            Mask_Binding.Source = _System_Manager;
+            Mask_Binding.Mode = BindingMode.OneWay;
+            Mask_Binding.Converter = new VisibilityInvertedConverter();
+            Mask_Master.SetBinding(Grid.VisibilityProperty, Mask_Binding);
         }
 
         /// <summary>
