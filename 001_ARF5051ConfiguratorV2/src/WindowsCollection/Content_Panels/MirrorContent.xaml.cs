@@ -88,14 +88,14 @@ namespace VallaZa {
 
             {
                 MultiBinding multibinding = new MultiBinding();
-                Binding binding1 = new Binding("RF_Slaves_Initialized");
-                binding1.Source = _System_Manager;
-                binding1.Mode = BindingMode.OneWay;
-                Binding binding2 = new Binding("Local_Slaves_Initialized");
-                binding2.Source = _System_Manager;
-                binding2.Mode = BindingMode.OneWay;
-                multibinding.Bindings.Add(binding1);
-                multibinding.Bindings.Add(binding2);
+                Binding binding_RF_Slaves = new Binding("RF_Slaves_Initialized");
+                binding_RF_Slaves.Source = _System_Manager;
+                binding_RF_Slaves.Mode = BindingMode.OneWay;
+                Binding binding_Local_Slaves = new Binding("Local_Slaves_Initialized");
+                binding_Local_Slaves.Source = _System_Manager;
+                binding_Local_Slaves.Mode = BindingMode.OneWay;
+                multibinding.Bindings.Add(binding_RF_Slaves);
+                multibinding.Bindings.Add(binding_Local_Slaves);
                 multibinding.Converter = new VisibilityMultiConverter();
                 Mask_Master.SetBinding(UIElement.VisibilityProperty, multibinding);
             }

@@ -122,12 +122,12 @@ namespace VallaZa
 			_Binding.Source = _System_Manager;
 			_Binding.Mode = BindingMode.OneWay;
 
-			Binding _Binding2 = new Binding("Local_Slaves_Initialized");
-			_Binding2.Source = _System_Manager;
-			_Binding2.Mode = BindingMode.OneWay;
+			Binding _Local_Slaves_Binding = new Binding("Local_Slaves_Initialized");
+			_Local_Slaves_Binding.Source = _System_Manager;
+			_Local_Slaves_Binding.Mode = BindingMode.OneWay;
 
 			_MultiBinding.Bindings.Add(_Binding);
-			_MultiBinding.Bindings.Add(_Binding2);
+			_MultiBinding.Bindings.Add(_Local_Slaves_Binding);
 			_MultiBinding.Converter = new VisibilityMultiConverter();
 			Mask_Master.SetBinding(Grid.VisibilityProperty, _MultiBinding);
 		}
