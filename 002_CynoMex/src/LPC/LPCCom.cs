@@ -46,7 +46,7 @@ namespace CynoMex {
                       0x01, 0x01, 0x01, 0x60, 0x70, 0x47,     // hand assemble
                       0x00, 0x00,
                       0x40, 0xC0, 0x0F, 0x40 };               // Startup_MCI address
-      ulong address = (0x10000000 + 512);
+      ulong address = LPCDevice.BaseRamAddress + 512;
       isp.WriteToRAM(address, data);
       // Execute the code
       isp.Go(address);
@@ -79,14 +79,12 @@ namespace CynoMex {
     public byte[] ReadFlashBin() {
       string name = GetDeviceName();
       ulong size = (ulong)(LPCDevice.GetOptions(name).Flash * 1024);
-      ulong address = 0;
-      return ReadFlash(address, size);
+      return ReadFlash(LPCDevice.BaseFlashAddress, size);
     }
 
     public byte[] ReadFlashHex() { 
       byte[] bin = ReadFlashBin();
-      byte[] hex = HEXEncoder.BinToHex(bin, 64);
-      return hex;
+      return HEXEncoder.BinToHex(bin, 64);
     }
     public void WriteFlash(ulong address, byte[] data) {
       try {
@@ -133,8 +131,7 @@ namespace CynoMex {
     }
 
     public void WriteFlashBin(byte[] data) {
-      ulong address = 0;
-      WriteFlashBin(address, data);
+      WriteFlashBin(LPCDevice.BaseFlashAddress, data);
     }
 
     public void WriteFlashHex(byte[] data) {

@@ -38,7 +38,7 @@ namespace CynoMex {
 
 	        UInt64 addrSectorBottom = 0;
 	        for (int i = 0; i < sector_size.Length; i++) {
-		        addrSectorBottom += (UInt64) sector_size[i];
+		        addrSectorBottom += sector_size[i];
 		        if (addrSectorBottom > address)
 			        return i;
 	        }
