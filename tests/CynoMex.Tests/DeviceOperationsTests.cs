@@ -8,15 +8,15 @@ using Xunit;
 namespace CynoMex.Tests
 {
     /// <summary>
-    /// The device jobs, through CynoMex as the configurator calls it, against the ARF50 stand-in
+    /// The device operations, through CynoMex as the configurator calls it, against the ARF50 stand-in
     /// </summary>
-    public class DeviceJobsTests : IDisposable
+    public class DeviceOperationsTests : IDisposable
     {
         const string Serial = "0012345678";
         readonly ARF50Device.Device device = new ARF50Device.Device(Serial);
         readonly string port = Path.Combine(Path.GetTempPath(), "arf50-" + Guid.NewGuid().ToString("N"));
 
-        public DeviceJobsTests() { device.Start(port); }
+        public DeviceOperationsTests() { device.Start(port); }
         public void Dispose() { device.Dispose(); }
 
         static byte[] Image(int size)
